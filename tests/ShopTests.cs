@@ -6,15 +6,15 @@ public class ShopTests
 {
     static ShopMenuScript item(int itemnum, int maxlevel, float baseprice, float mult)
     {
-        var shop = Scenes.add<ShopMenuScript>("Item" + itemnum);
+        var shop = GameScenes.add<ShopMenuScript>("Item" + itemnum);
         shop.gameObject.AddComponent<Button>();
         shop.itemnum = itemnum;
         shop.maxlevel = maxlevel;
         shop.itembaseprice = baseprice;
         shop.itempricemult = mult;
-        shop.itemval = Scenes.text();
-        shop.itemprice = Scenes.text();
-        shop.coinval = Scenes.text();
+        shop.itemval = GameScenes.text();
+        shop.itemprice = GameScenes.text();
+        shop.coinval = GameScenes.text();
         shop.gameObject.SetActive(true);
         return shop;
     }
