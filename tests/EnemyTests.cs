@@ -4,15 +4,29 @@ using Xunit;
 
 public class EnemyTests
 {
-    /// <summary>An enemy object as the scene holds it under the EnemyManager, inactive until summoned.</summary>
-    static T enemy<T>(string name, GameObject manager, PlayerStat player) where T : MonoBehaviour
+    /// <summary>
+    /// An enemy object as the scene holds it under the EnemyManager, inactive until summoned, with
+    /// the inspector values its script has (bars, drops, bonus coin, burn effect).
+    /// </summary>
+    static T enemy<T>(string name, GameObject manager, PlayerStat player, float hp = 10, float exp = 10) where T : MonoBehaviour
     {
         GameObject go = GameScenes.obj(name, "Enemy", manager);
         go.AddComponent<Rigidbody2D>();
         go.AddComponent<SpriteRenderer>();
         go.AddComponent<Animator>();
         go.AddComponent<AudioSource>();
-        return go.AddComponent<T>();
+        T script = go.AddComponent<T>();
+        GameObject coin = Host.Prefab("BonusCoin");
+        coin.AddComponent<Rigidbody2D>();
+        var values = new System.Collections.Generic.Dictionary<string, object>
+        {
+            ["targetplayer"] = player.gameObject, ["startdist"] = 5f, ["maxhitpoint"] = hp, ["expval"] = exp,
+            ["burnfire"] = GameScenes.obj("Burn"), ["healthbar"] = bar(), ["manabar"] = bar(), ["drops"] = drops(),
+            ["bonuscoin"] = coin,
+        };
+        foreach (var v in values)
+            typeof(T).GetField(v.Key)?.SetValue(script, v.Value);
+        return script;
     }
 
     static GameObject[] drops()
@@ -28,6 +42,23 @@ public class EnemyTests
         go.AddComponent<Image>();
         go.SetActive(true);
         return go;
+    }
+
+    /// <summary>A pooled shot's prefab: a moving object with the given script.</summary>
+    static GameObject shot<T>(string name, float attackpower) where T : MonoBehaviour
+    {
+        GameObject prefab = Host.Prefab(name);
+        prefab.AddComponent<Rigidbody2D>();
+        T script = prefab.AddComponent<T>();
+        typeof(T).GetField("attackpower").SetValue(script, attackpower);
+        return prefab;
+    }
+
+    static GameObject[] active(Transform pool)
+    {
+        var list = new System.Collections.Generic.List<GameObject>();
+        foreach (Transform t in pool) if (t.gameObject.activeSelf) list.Add(t.gameObject);
+        return list.ToArray();
     }
 
     static EnemyManagerScript manager(params GameObject[] enemies)
@@ -50,13 +81,6 @@ public class EnemyTests
         var m = manager();
         var e5 = enemy<Enemy5Behav>("Enemy5", m.gameObject, player);
         m.enemy = new[] { e5.gameObject };
-        e5.targetplayer = player.gameObject;
-        e5.startdist = 5;
-        e5.maxhitpoint = 10;
-        e5.expval = 10;
-        e5.burnfire = GameScenes.obj("Burn");
-        e5.healthbar = bar();
-        e5.drops = drops();
         GameScenes.on(m);
         Host.Run(5.1f);
         Assert.True(e5.gameObject.activeSelf);
@@ -77,6 +101,219 @@ public class EnemyTests
         Assert.True(e5.GetComponent<Animator>().GetBool("KO"));
         Host.Run(4);
         Assert.Equal(10, player.GetComponent<Rigidbody2D>().velocity.x, 0.2f);
+        Assert.True(e5.drops[0].activeSelf || e5.drops[1].activeSelf);
+
+        // Leaving the view once defeated hands the turn back to the manager, which summons again
+        // 5 to 9 s later.
+        e5.SendMessage("OnBecameInvisible");
+        Assert.False(e5.gameObject.activeSelf);
+        Assert.False(m.enemyactive);
+        Host.Run(4.9f);
+        Assert.False(e5.gameObject.activeSelf);
+        Host.Run(4.2f);
+        Assert.True(e5.gameObject.activeSelf);
+        Scenes.noerrors();
+    }
+
+    static GameObject[] dummies(EnemyManagerScript m, int n)
+    {
+        var all = new GameObject[n];
+        for (int i = 0; i < n; i++) all[i] = GameScenes.obj("Enemy" + i, null, m.gameObject);
+        return all;
+    }
+
+    static int summoned(EnemyManagerScript m) => System.Array.FindAll(m.enemy, e => e.activeSelf).Length;
+
+    [Fact]
+    public void enemies_are_summoned_by_the_level_rules_and_retried()
+    {
+        PlayerStat player = Scenes.stage(1, 0);
+        var m = manager();
+        m.enemy = dummies(m, 4);
+        GameScenes.on(m);
+        Host.Run(12);
+        Assert.Equal(0, summoned(m));
+
+        // Level 1: enemy 0 alone, 5 s after start; a speed blast at that moment puts it off 4 s.
+        player = Scenes.stage(1, 1);
+        m = manager();
+        m.enemy = dummies(m, 4);
+        GameScenes.on(m);
+        Host.Run(4.9f);
+        player.speedblast();
+        Host.Run(4);
+        Assert.Equal(0, summoned(m));
+        Host.Run(0.2f);
+        Assert.True(m.enemy[0].activeSelf);
+        Assert.Equal(1, summoned(m));
+
+        // Level 4: a second enemy 2 s after the first.
+        Random.InitState(3);
+        Scenes.stage(1, 4);
+        m = manager();
+        m.enemy = dummies(m, 4);
+        GameScenes.on(m);
+        Host.Run(5.1f);
+        Assert.Equal(1, summoned(m));
+        Assert.False(m.enemy[0].activeSelf);
+        Host.Run(2);
+        Assert.Equal(2, summoned(m));
+
+        // Level 5 after the distance: the boss instead.
+        player = Scenes.stage(1, 5, 20, 20);
+        m = manager();
+        m.enemy = dummies(m, 4);
+        m.boss = GameScenes.obj("Boss");
+        GameScenes.on(m);
+        Host.Run(5.1f);
+        Assert.True(player.bossbattle);
+        Assert.True(m.boss.activeSelf);
+        Assert.Equal(0, summoned(m));
+    }
+
+    /// <summary>Scene 1 at level 1 with one enemy under the manager and the pools on ObstaclePool.</summary>
+    static (PlayerStat, EnemyManagerScript, GameObject) arena(int element, int level = 1)
+    {
+        PlayerStat player = Scenes.stage(element, level);
+        player.gameObject.AddComponent<Collider2D>();
+        var m = manager();
+        GameObject pool = GameScenes.obj("ObstaclePool");
+        return (player, m, pool);
+    }
+
+    [Fact]
+    public void enemy1_shoots_raises_its_special_and_drops_items()
+    {
+        var (player, m, pool) = arena(1);
+        Scenes.skill.shopitemlevel[5] = 1;
+        var penny = enemy<Enemy1Behav>("PennyElwood", m.gameObject, player, 100, 10);
+        penny.special = GameScenes.obj("PennySpecial");
+        penny.special.AddComponent<Enemy1Special>().attackpower = 10;
+        m.enemy = new[] { penny.gameObject };
+        var shots = pool.AddComponent<ProjectilePooling>();
+        shots.spawnproj = shot<ProjectileBehav>("Projectile", 10);
+        shots.poolsize = 4;
+        shots.playerchar = player.gameObject;
+        pool.SetActive(true);
+        GameScenes.on(m);
+        Host.Run(5.1f);
+        Assert.True(penny.gameObject.activeSelf);
+        Assert.True(penny.transform.position.x < player.transform.position.x);
+        Collider2D offense = Scenes.collider("Offense");
+        penny.SendMessage("OnTriggerEnter2D", offense);
+        Assert.True(offense.gameObject.activeSelf);
+
+        Host.Run(5);
+        Assert.True(penny.GetComponent<Animator>().GetBool("Attacking"));
+        GameObject[] flying = active(pool.transform);
+        Assert.NotEmpty(flying);
+        float health = player.currenthealth;
+        flying[0].SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+        // 10 at enemy level 1: 10 * 1.2.
+        Assert.Equal(health - 12, player.currenthealth, 0.01f);
+        Assert.False(flying[0].activeSelf);
+
+        // Full mana after 100 / 0.215 steps raises the special under it.
+        while (!penny.special.activeSelf) Host.Frame();
+        Host.Run(1);
+        Assert.Equal(-2.4f, penny.special.transform.position.y, 0.01f);
+        Host.Run(2.5f);
+        player.invulnerable = false;
+        health = player.currenthealth;
+        penny.special.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+        Assert.Equal(health - 12, player.currenthealth, 0.01f);
+        Host.Run(0.6f);
+        Assert.False(penny.special.activeSelf);
+        for (int i = 0; i < 30 && penny.GetComponent<Animator>().GetBool("KO") == false; i++) { offense.gameObject.SetActive(true); penny.SendMessage("OnTriggerEnter2D", offense); }
+        Assert.True(penny.GetComponent<Animator>().GetBool("KO"));
+        Assert.Equal(1, player.enemycount);
+        Assert.Equal(15, player.pickedexp);
+        Assert.True(penny.drops[0].activeSelf || penny.drops[1].activeSelf);
+        Scenes.noerrors();
+    }
+
+    [Fact]
+    public void enemy2_jumps_throws_axes_and_hurts_only_while_attacking()
+    {
+        var (player, m, pool) = arena(1);
+        var cedar = enemy<Enemy2Behav>("CedarSawyer", m.gameObject, player);
+        cedar.jumpforce = 5;
+        GameObject body = GameScenes.obj("Body", null, cedar.gameObject);
+        body.AddComponent<Enemy2Damaging>().attackpower = 10;
+        body.SetActive(true);
+        m.enemy = new[] { cedar.gameObject };
+        var axes = pool.AddComponent<Enemy2AxePool>();
+        axes.spawnaxe = shot<Enemy2Axe>("Axe", 8);
+        var spin = new GameObject("Spin");
+        spin.transform.parent = axes.spawnaxe.transform;
+        axes.spawnaxe.GetComponent<Enemy2Axe>().axeanim = spin;
+        axes.poolsize = 5;
+        axes.playerchar = player.gameObject;
+        axes.enemy2 = cedar.gameObject;
+        pool.SetActive(true);
+        GameScenes.on(m);
+        Host.Run(5.1f);
+        float health = player.currenthealth;
+        body.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+        Assert.Equal(health, player.currenthealth);
+        while (!cedar.attacking) Host.Frame();
+        Assert.Equal(-7, cedar.GetComponent<Rigidbody2D>().velocity.x, 0.5f);
+        health = player.currenthealth;
+        body.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+        Assert.Equal(health - 10, player.currenthealth, 0.1f);
+
+        // Full mana (100 / 0.15 steps) turns the next attack into five axes.
+        Host.Run(14);
+        Assert.NotEmpty(active(pool.transform));
+        GameObject axe = active(pool.transform)[0];
+        player.invulnerable = false;
+        health = player.currenthealth;
+        axe.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+        Assert.Equal(health - 8, player.currenthealth, 0.1f);
+        Scenes.noerrors();
+    }
+
+    [Fact]
+    public void enemy3_shoots_then_marks_the_player_and_explodes()
+    {
+        var (player, m, pool) = arena(1);
+        var diane = enemy<Enemy3Behav>("DianeAdler", m.gameObject, player);
+        diane.targetmark = GameScenes.obj("TargetMark");
+        var mark = diane.targetmark.AddComponent<Enemy3Special>();
+        mark.explosion = GameScenes.obj("Explosion");
+        var blast = mark.explosion.AddComponent<Enemy3Explosion>();
+        blast.attackpower = 20;
+        blast.targetmark = diane.targetmark;
+        m.enemy = new[] { diane.gameObject };
+        var bullets = pool.AddComponent<Enemy3BulletPool>();
+        bullets.spawnbullet = shot<Enemy3Bullet>("Bullet", 6);
+        bullets.poolsize = 6;
+        bullets.playerchar = player.gameObject;
+        bullets.enemy3 = diane.gameObject;
+        pool.SetActive(true);
+        GameScenes.on(m);
+        Host.Run(9);
+        GameObject[] flying = active(pool.transform);
+        Assert.NotEmpty(flying);
+        float health = player.currenthealth;
+        flying[0].SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+        Assert.Equal(health - 6, player.currenthealth, 0.01f);
+
+        while (!diane.targetmark.activeSelf) Host.Frame();
+        Host.Frame();
+        Assert.Equal(player.transform.position.x, diane.targetmark.transform.position.x, 0.5f);
+        Host.Run(1.6f);
+        Assert.True(diane.targetmark.activeSelf);
+        Host.Run(0.6f);
+        Assert.False(diane.targetmark.activeSelf);
+        Assert.True(mark.explosion.activeSelf);
+        player.invulnerable = false;
+        health = player.currenthealth;
+        mark.explosion.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+        Assert.Equal(health - 20, player.currenthealth, 0.01f);
+        // The explosion's animation ends with vanish, which shows the mark again.
+        blast.vanish();
+        Assert.True(diane.targetmark.activeSelf);
         Scenes.noerrors();
     }
 }

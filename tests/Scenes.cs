@@ -14,6 +14,7 @@ static class Scenes
     public static void fresh()
     {
         Host.Reset();
+        Random.InitState(1);
         Host.SetDataPath(Path.Combine(Path.GetTempPath(), "gametests-" + System.Guid.NewGuid().ToString("N")));
     }
 

@@ -261,8 +261,9 @@ public class StageTests
         obstacles[0].SendMessage("OnTriggerEnter2D", player);
         Assert.Equal(health - 10, stat.currenthealth, 0.01f);
         obstacles[0].GetChild(0).gameObject.SetActive(false);
-        Host.Run(1.5f);
+        for (int i = 0; i < 200 && obstacles[0].gameObject.activeSelf; i++) Host.Frame();
         Assert.False(obstacles[0].gameObject.activeSelf);
+        Assert.Equal(stat.transform.position.x - 10, obstacles[0].position.x, 0.5f);
         Assert.True(obstacles[0].GetChild(0).gameObject.activeSelf);
         Scenes.noerrors();
     }
