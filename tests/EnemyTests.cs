@@ -217,12 +217,11 @@ public class EnemyTests
         while (!penny.special.activeSelf) Host.Frame();
         Host.Run(1);
         Assert.Equal(-2.4f, penny.special.transform.position.y, 0.01f);
-        Host.Run(2.5f);
         player.invulnerable = false;
         health = player.currenthealth;
         penny.special.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
         Assert.Equal(health - 12, player.currenthealth, 0.01f);
-        Host.Run(0.6f);
+        Host.Run(2.1f);
         Assert.False(penny.special.activeSelf);
         for (int i = 0; i < 30 && penny.GetComponent<Animator>().GetBool("KO") == false; i++) { offense.gameObject.SetActive(true); penny.SendMessage("OnTriggerEnter2D", offense); }
         Assert.True(penny.GetComponent<Animator>().GetBool("KO"));
