@@ -1,4 +1,5 @@
 using UnityEngine;
+using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
@@ -313,6 +314,131 @@ public class EnemyTests
         // The explosion's animation ends with vanish, which shows the mark again.
         blast.vanish();
         Assert.True(diane.targetmark.activeSelf);
+        Scenes.noerrors();
+    }
+
+    [Fact]
+    public void the_boss_stops_the_player_fires_patterns_enrages_and_ends_the_run()
+    {
+        PlayerStat player = Scenes.stage(1, 5, 10, 20);
+        player.gameObject.AddComponent<Collider2D>();
+        var m = manager();
+        m.enemy = dummies(m, 4);
+        var boss = enemy<Enemy4Behav>("CherylEvercold", m.gameObject, player, 80, 100);
+        m.boss = boss.gameObject;
+        boss.startdist = 20;
+        boss.pool = GameScenes.obj("AvalanchePool");
+        boss.shootingpoint = GameScenes.shown("ShootingPoint");
+        boss.cherylparticle = GameScenes.obj("Particle");
+        boss.healthpot = new[] { GameScenes.obj("Potion0"), GameScenes.obj("Potion1") };
+        boss.avalanche = new GameObject[2];
+        for (int i = 0; i < 2; i++)
+        {
+            boss.healthpot[i].AddComponent<Rigidbody2D>();
+            boss.avalanche[i] = GameScenes.obj("Avalanche" + i, null, boss.pool);
+            boss.avalanche[i].AddComponent<Rigidbody2D>();
+            boss.avalanche[i].AddComponent<CherylAvalanche>().attackpower = 30;
+        }
+        boss.turret = new GameObject[7];
+        for (int i = 0; i < 7; i++)
+        {
+            var turret = GameScenes.add<CherylTurret>("Turret" + i);
+            turret.turretid = i; turret.poolsize = 6; turret.rotatespeed = 2;
+            turret.spawnbullet = shot<CherylBullet>("CherylBullet", 10);
+            boss.turret[i] = GameScenes.on(turret).gameObject;
+        }
+        GameScenes.on(m);
+        Host.Run(5.5f);
+        Assert.True(boss.gameObject.activeSelf);
+        float regen = player.defaultmanaregen;
+        Assert.Equal(0, player.flightspeedmult);
+        Assert.Equal(regen * 3, player.manaregen, 0.0001f);
+        Host.Run(2);
+        Assert.Equal(0, player.GetComponent<Rigidbody2D>().velocity.x, 0.1f);
+
+        // Pattern 1 opens a second after the first jump.
+        Host.Run(1.5f);
+        Assert.True(boss.turret[0].GetComponent<CherylTurret>().firing);
+        GameObject bullet = GameObject.Find("CherylBullet(Clone)");
+        Assert.NotNull(bullet);
+        float health = player.currenthealth;
+        player.invulnerable = false;
+        bullet.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+        Assert.Equal(health - 10, player.currenthealth, 0.01f);
+        Assert.False(bullet.activeSelf);
+
+        Collider2D offense = Scenes.collider("Offense");
+        for (int i = 0; i < 7; i++) { offense.gameObject.SetActive(true); boss.SendMessage("OnTriggerEnter2D", offense); }
+        Assert.False(boss.healthpot[0].activeSelf || boss.healthpot[1].activeSelf);
+        offense.gameObject.SetActive(true);
+        boss.SendMessage("OnTriggerEnter2D", offense);
+        Assert.True(boss.healthpot[0].activeSelf || boss.healthpot[1].activeSelf);
+        // Eight hits of 5.2 pass half of 80: enraged.
+        Host.Frame();
+        Assert.True(boss.pool.activeSelf);
+        Assert.True(boss.avalanche[0].activeSelf || boss.avalanche[1].activeSelf);
+        Assert.Equal(50, player.snow.rateOverTime);
+        Assert.Equal(-15, player.snow.velocityX);
+        Assert.Equal(regen * 1.5f, player.manaregen, 0.0001f);
+
+        for (int i = 0; i < 8; i++) { offense.gameObject.SetActive(true); boss.SendMessage("OnTriggerEnter2D", offense); }
+        Assert.True(boss.GetComponent<Animator>().GetBool("Dead"));
+        Assert.Equal(100 + Mathf.Floor(player.transform.position.x), player.pickedexp);
+        Assert.True(Scenes.skill.newlycleared[5]);
+        Host.Run(3.1f);
+        Assert.Equal(4, SceneManager.GetActiveScene().buildIndex);
+        Assert.NotNull(GameObject.Find("VictoryMusic"));
+        Scenes.noerrors();
+    }
+
+    [Fact]
+    public void icicles_warn_then_fly_and_hurt()
+    {
+        PlayerStat player = Scenes.stage(1, 3);
+        player.gameObject.AddComponent<Collider2D>();
+        GameObject[] parts = new GameObject[4];
+        string[] names = { "IcicleLeft", "IcicleRight", "LeftWarning", "Rightwarning" };
+        for (int i = 0; i < 4; i++)
+        {
+            parts[i] = GameScenes.obj(names[i]);
+            parts[i].AddComponent<Rigidbody2D>();
+            if (i < 2)
+            {
+                var icicle = parts[i].AddComponent<IcicleScript>();
+                icicle.attackpower = 15;
+                icicle.speed = i == 0 ? 20 : -20;
+            }
+            else parts[i].AddComponent<AudioSource>().enabled = false;
+            parts[i].SetActive(true);
+        }
+        var gen = GameScenes.add<IcicleGen>("IcicleGen");
+        gen.transform.position = new Vector3(20, 0, 0);
+        GameScenes.on(gen);
+        parts[2].SetActive(false);
+        parts[3].SetActive(false);
+        Host.Run(2.1f);
+        Assert.False(parts[0].activeSelf || parts[1].activeSelf);
+
+        while (player.transform.position.x <= 20) Host.Frame();
+        Host.Frame();
+        Assert.True(player.icicle);
+        int side = parts[2].activeSelf ? 0 : 1;
+        Assert.True(parts[2 + side].activeSelf);
+        Assert.True(parts[2 + side].GetComponent<AudioSource>().enabled);
+        Host.Run(2);
+        Assert.False(parts[2 + side].activeSelf);
+        Assert.True(parts[side].activeSelf);
+        Assert.False(player.icicle);
+        Assert.Equal(player.transform.position.x + (side == 0 ? -6 : 18), parts[side].transform.position.x, 1f);
+        Assert.Equal(side == 0 ? 20 : -20, parts[side].GetComponent<Rigidbody2D>().velocity.x);
+        float health = player.currenthealth;
+        parts[side].SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+        Assert.Equal(health - 15, player.currenthealth, 0.01f);
+        Host.Run(2.1f);
+        Assert.False(parts[side].activeSelf);
+        // One generator fires once.
+        Host.Run(5);
+        Assert.False(parts[2].activeSelf || parts[3].activeSelf);
         Scenes.noerrors();
     }
 }
