@@ -441,4 +441,90 @@ public class EnemyTests
         Assert.False(parts[2].activeSelf || parts[3].activeSelf);
         Scenes.noerrors();
     }
+
+    /// <summary>Enemy 1 summoned for an element and closed in, so that hits count.</summary>
+    static Enemy1Behav attackingpenny(int element, float hp, System.Action<PlayerSkill> trees)
+    {
+        var (player, m, pool) = arena(element);
+        trees(Scenes.skill);
+        var penny = enemy<Enemy1Behav>("PennyElwood", m.gameObject, player, hp);
+        penny.special = GameScenes.obj("PennySpecial");
+        m.enemy = new[] { penny.gameObject };
+        var shots = pool.AddComponent<ProjectilePooling>();
+        shots.spawnproj = shot<ProjectileBehav>("Projectile", 10);
+        shots.poolsize = 8;
+        shots.playerchar = player.gameObject;
+        pool.SetActive(true);
+        GameScenes.on(m);
+        Host.Run(5.1f);
+        while (!penny.GetComponent<Animator>().GetBool("Attacking")) Host.Frame();
+        return penny;
+    }
+
+    static bool hit(Enemy1Behav penny)
+    {
+        Collider2D offense = GameObject.Find("Offense")?.GetComponent<Collider2D>() ?? Scenes.collider("Offense");
+        offense.gameObject.SetActive(true);
+        penny.SendMessage("OnTriggerEnter2D", offense);
+        return penny.GetComponent<Animator>().GetBool("KO");
+    }
+
+    [Fact]
+    public void element_effects_on_hits_and_removal_by_speed_blast_or_boss_battle()
+    {
+        // Fire: a burn ticks three times a second apart, draining the player by firetree[6] meanwhile.
+        Enemy1Behav penny = attackingpenny(1, 100, s => { s.firetree[3] = 2; s.firetree[6] = 1; });
+        PlayerStat player = penny.targetplayer.GetComponent<PlayerStat>();
+        hit(penny);
+        Assert.True(penny.burnfire.activeSelf);
+        Host.Run(1.05f);
+        Assert.Equal(-0.012f, player.healthdegen, 0.0001f);
+        Host.Run(2);
+        Assert.False(penny.burnfire.activeSelf);
+        Assert.Equal(player.defaultdegen, player.healthdegen);
+
+        // Ice: frostbite weakens the shots fired after it; Pickpocket drops a bonus coin.
+        penny = attackingpenny(2, 100, s => { s.icetree[3] = 2; s.icetree[7] = 20; });
+        player = penny.targetplayer.GetComponent<PlayerStat>();
+        Assert.False(penny.frostbitten);
+        hit(penny);
+        Assert.True(penny.frostbitten);
+        Assert.NotNull(GameObject.Find("BonusCoin(Clone)"));
+        Host.Run(1.2f);
+        GameObject shot = active(GameObject.Find("ObstaclePool").transform)[^1];
+        player.invulnerable = false;
+        float health = player.currenthealth;
+        shot.SendMessage("OnTriggerEnter2D", player.GetComponent<Collider2D>());
+        Assert.Equal(health - 10 * 0.84f, player.currenthealth, 0.01f);
+
+        // Ice: Near-Perfect Cold kills at once on a roll below icetree[8] * 5 (seeded).
+        penny = attackingpenny(2, 1000, s => { s.icetree[8] = 5; s.coldcount = 50; });
+        bool ko = false;
+        for (int i = 0; i < 20 && !ko; i++) ko = hit(penny);
+        Assert.True(ko);
+        Assert.Equal(51, Scenes.skill.coldcount);
+
+        // Thunder: electrocute adds 16% of attack from the second hit, enough to kill with two.
+        penny = attackingpenny(3, 9, s => s.thundertree[3] = 2);
+        Assert.False(hit(penny));
+        Assert.True(penny.electrocuted);
+        Assert.True(hit(penny));
+
+        // A speed blast removes it: no drops and no KO, but the kill counts.
+        penny = attackingpenny(1, 100, s => { });
+        player = penny.targetplayer.GetComponent<PlayerStat>();
+        player.speedblast();
+        Host.Frame();
+        Assert.Equal(1, player.enemycount);
+        Assert.False(penny.GetComponent<Animator>().GetBool("KO"));
+        Assert.False(penny.drops[0].activeSelf || penny.drops[1].activeSelf);
+
+        // So does the boss battle.
+        penny = attackingpenny(1, 100, s => { });
+        player = penny.targetplayer.GetComponent<PlayerStat>();
+        player.bossbattle = true;
+        Host.Frame();
+        Assert.Equal(1, player.enemycount);
+        Scenes.noerrors();
+    }
 }
