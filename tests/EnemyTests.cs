@@ -185,19 +185,9 @@ public class EnemyTests
     [Fact]
     public void enemy1_shoots_raises_its_special_and_drops_items()
     {
-        var (player, m, pool) = arena(1);
-        Scenes.skill.shopitemlevel[5] = 1;
-        var penny = enemy<Enemy1Behav>("PennyElwood", m.gameObject, player, 100, 10);
-        penny.special = GameScenes.obj("PennySpecial");
-        penny.special.AddComponent<Enemy1Special>().attackpower = 10;
-        m.enemy = new[] { penny.gameObject };
-        var shots = pool.AddComponent<ProjectilePooling>();
-        shots.spawnproj = shot<ProjectileBehav>("Projectile", 10);
-        shots.poolsize = 4;
-        shots.playerchar = player.gameObject;
-        pool.SetActive(true);
-        GameScenes.on(m);
-        Host.Run(5.1f);
+        Enemy1Behav penny = summonpenny(1, 100, s => s.shopitemlevel[5] = 1);
+        PlayerStat player = penny.targetplayer.GetComponent<PlayerStat>();
+        GameObject pool = GameObject.Find("ObstaclePool");
         Assert.True(penny.gameObject.activeSelf);
         Assert.True(penny.transform.position.x < player.transform.position.x);
         Collider2D offense = Scenes.collider("Offense");
@@ -442,13 +432,14 @@ public class EnemyTests
         Scenes.noerrors();
     }
 
-    /// <summary>Enemy 1 summoned for an element and closed in, so that hits count.</summary>
-    static Enemy1Behav attackingpenny(int element, float hp, System.Action<PlayerSkill> trees)
+    /// <summary>Enemy 1 under the manager with its special and shots, summoned 5 s after start.</summary>
+    static Enemy1Behav summonpenny(int element, float hp, System.Action<PlayerSkill> trees)
     {
         var (player, m, pool) = arena(element);
         trees(Scenes.skill);
         var penny = enemy<Enemy1Behav>("PennyElwood", m.gameObject, player, hp);
         penny.special = GameScenes.obj("PennySpecial");
+        penny.special.AddComponent<Enemy1Special>().attackpower = 10;
         m.enemy = new[] { penny.gameObject };
         var shots = pool.AddComponent<ProjectilePooling>();
         shots.spawnproj = shot<ProjectileBehav>("Projectile", 10);
@@ -457,6 +448,13 @@ public class EnemyTests
         pool.SetActive(true);
         GameScenes.on(m);
         Host.Run(5.1f);
+        return penny;
+    }
+
+    /// <summary>Enemy 1 summoned and closed in, so that hits count.</summary>
+    static Enemy1Behav attackingpenny(int element, float hp, System.Action<PlayerSkill> trees)
+    {
+        Enemy1Behav penny = summonpenny(element, hp, trees);
         while (!penny.GetComponent<Animator>().GetBool("Attacking")) Host.Frame();
         return penny;
     }
