@@ -20,7 +20,6 @@ namespace UnityEngine
             return ReferenceEquals(a, b);
         }
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public static implicit operator bool(Object o) => o != null;
         public override bool Equals(object o) => o is Object u ? this == u : o is null && destroyed;
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
 
@@ -44,7 +43,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform { get; private set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name, params Type[] components)
         {
             this.name = name;
@@ -59,7 +57,6 @@ namespace UnityEngine
             this.name = name; transform = t; t.gameObject = this; components.Add(t);
         }
 
-        public GameObject gameObject => this;
         public bool activeSelf => activeSelfFlag;
         public bool activeInHierarchy => !destroyed && !prefab && activeSelfFlag
             && (transform.parent == null || transform.parent.gameObject.activeInHierarchy);
@@ -197,7 +194,6 @@ namespace UnityEngine
                 else Engine.ActivationChanged(go, before);
             }
         }
-        public void SetParent(Transform p) => parent = p;
     }
 
     public class RectTransform : Transform { }

@@ -30,8 +30,6 @@ namespace UnityEngine
     {
         public float x, y, z;
         public Vector3(float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
-        public Vector3(float x, float y) { this.x = x; this.y = y; z = 0; }
-        public static Vector3 zero => new Vector3(0, 0, 0);
         public static Vector3 one => new Vector3(1, 1, 1);
         public static Vector3 right => new Vector3(1, 0, 0);
         public static Vector3 forward => new Vector3(0, 0, 1);
@@ -95,11 +93,6 @@ namespace UnityEngine
             float wa = s < 1e-6 ? 1 - t : (float)(Math.Sin((1 - t) * th) / s);
             float wb = s < 1e-6 ? t : (float)(Math.Sin(t * th) / s);
             return new Quaternion(wa * a.x + wb * b.x, wa * a.y + wb * b.y, wa * a.z + wb * b.z, wa * a.w + wb * b.w);
-        }
-        /// <summary>The angle about z in degrees, 0 to 360, for a rotation in the 2D plane.</summary>
-        public Vector3 eulerAngles
-        {
-            get { double a = Math.Atan2(2 * (w * z + x * y), 1 - 2 * (y * y + z * z)) * 180 / Math.PI; return new Vector3(0, 0, (float)((a + 360) % 360)); }
         }
         public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 0.999999f;
         public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);

@@ -17,7 +17,7 @@ namespace UnityEngine
         internal static float fixedAccumulator;
     }
 
-    public enum KeyCode { None, Space, Return, Escape, A, D, S, W }
+    public enum KeyCode { None, Space, Escape }
 
     public static class Input
     {
