@@ -49,8 +49,8 @@ public class PlayerStat : MonoBehaviour
 
     float defaultspeed;
     /// <summary>
-    /// Snapshots taken after the tree bonuses are applied. defaultdegen is zeroed when the boss
-    /// battle starts.
+    /// Snapshots taken after the tree bonuses are applied. defaultdegen is zeroed when the level
+    /// ends or the boss battle starts, so resuming from a pause does not drain health again.
     /// </summary>
     public float defaultdegen, defaultmanaregen;
 
@@ -133,6 +133,7 @@ public class PlayerStat : MonoBehaviour
         {
             levelended = true;
             healthdegen = 0;
+            defaultdegen = 0;
             endrun(true);
         }
         else if (gameObject.transform.position.x >= thisleveldistance && !levelended && GameObject.FindGameObjectWithTag("SkillManager").GetComponent<PlayerSkill>().selectedlevel == 5)
