@@ -150,6 +150,7 @@ public class MenuTests
         var tutorial = GameScenes.on(GameScenes.add<Button>("TutorialButton"));
         tutorial.onClick.AddListener(() => clicks++);
         buttons[0].tutbutton = tutorial;
+        GameObject.Find("Inscreen").transform.position = new Vector3(0, -5, 0);
         Vector3 start = board;
         Host.Frame();
 
