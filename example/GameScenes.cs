@@ -95,7 +95,7 @@ public static class GameScenes
         return buttons;
     }
 
-    /// <summary>Scene 1: the Player with its stats, flight and music, the bars, the camera and the distance text.</summary>
+    /// <summary>Scene 1: the Player with its stats, flight, shots and music, the bars, the camera and the distance text.</summary>
     public static PlayerStat stage(float speed, float[] leveldistance)
     {
         var bar = add<Image>("LifeBar"); on(bar);
@@ -104,7 +104,20 @@ public static class GameScenes
         player.AddComponent<Rigidbody2D>();
         player.AddComponent<SpriteRenderer>();
         var stat = player.AddComponent<PlayerStat>();
-        player.AddComponent<PlayerControl>().speed = speed;
+        var control = player.AddComponent<PlayerControl>();
+        control.speed = speed;
+        control.shotspeed = 5;
+        control.potionheal = 20;
+        GameObject thrown(string name, string tag)
+        {
+            GameObject go = obj(name, tag);
+            go.AddComponent<Rigidbody2D>();
+            go.AddComponent<Collider2D>();
+            return go;
+        }
+        control.shots = new GameObject[5];
+        for (int i = 0; i < 5; i++) control.shots[i] = thrown("Shot" + i, "Offense");
+        control.firefields = new[] { thrown("FireField", "Firefield") };
         stat.leveldistance = leveldistance;
         stat.musicplayer = new GameObject[7];
         for (int i = 0; i < 6; i++) stat.musicplayer[i] = obj("LevelMusic" + i);

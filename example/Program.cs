@@ -49,6 +49,13 @@ public static class Program
         {
             Host.Frame();
             if (frame % 250 == 0) Console.WriteLine($"Stage: distance {distance.text}, health {player.currenthealth:F1}");
+            if (frame % 250 == 100)
+            {
+                float mana = player.currentmana;
+                Host.PressKey(KeyCode.Space);
+                Host.Frame();
+                Console.WriteLine($"Attack (Space): mana {mana:F1} -> {player.currentmana:F1}");
+            }
         }
         Host.Frame();
 

@@ -268,18 +268,19 @@ public class StageTests
         Scenes.noerrors();
     }
 
+    static MainUI ui()
+    {
+        var menu = GameScenes.add<MainUI>("MainUI");
+        menu.pauseboard = GameScenes.obj("PauseBoard");
+        menu.hitbox = GameScenes.obj("Hitbox");
+        menu.checkmark = GameScenes.obj("Checkmark");
+        return GameScenes.on(menu);
+    }
+
     [Fact]
     public void pause_resume_restart_exit_and_the_hitbox_choice()
     {
         PlayerStat stat = Scenes.stage(1, 0);
-        MainUI ui()
-        {
-            var menu = GameScenes.add<MainUI>("MainUI");
-            menu.pauseboard = GameScenes.obj("PauseBoard");
-            menu.hitbox = GameScenes.obj("Hitbox");
-            menu.checkmark = GameScenes.obj("Checkmark");
-            return GameScenes.on(menu);
-        }
         MainUI pause = ui();
         Host.Frame();
         pause.pausegame();
@@ -313,6 +314,114 @@ public class StageTests
         pause.exitgame();
         Host.Frame();
         Assert.Equal(5, SceneManager.GetActiveScene().buildIndex);
+    }
+
+    [Fact]
+    public void a_won_run_paused_and_resumed_before_the_result_ends_once_as_a_win()
+    {
+        PlayerStat stat = Scenes.stage(3, 1, 20, 100);
+        MainUI pause = ui();
+        while (stat.transform.position.x < 99) Host.Frame();
+        stat.currenthealth = 0.5f;
+        Host.Run(0.1f);
+        float coins = Scenes.skill.ownedcoin, exp = Scenes.skill.earnedexp;
+        pause.pausegame();
+        pause.resumegame();
+        Host.Run(5);
+        Assert.Equal(4, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(0, Scenes.achievement.stagefail[1]);
+        Assert.Equal(coins, Scenes.skill.ownedcoin);
+        Assert.Equal(exp, Scenes.skill.earnedexp);
+        Assert.NotNull(GameObject.Find("VictoryMusic"));
+        Scenes.noerrors();
+    }
+
+    static GameObject attack(PlayerStat stat)
+    {
+        stat.shoot.Stop();
+        Host.PressKey(KeyCode.Space);
+        Host.Frame();
+        PlayerControl control = stat.GetComponent<PlayerControl>();
+        return System.Array.Find(control.shots, s => s.activeSelf) ?? control.firefields[0];
+    }
+
+    [Fact]
+    public void the_attack_key_spends_mana_and_launches_a_pooled_shot()
+    {
+        PlayerStat stat = Scenes.stage(1, 0, 10);
+        Host.Run(1);
+        float mana = stat.currentmana;
+        GameObject shot = attack(stat);
+        Assert.Equal(mana - 18, stat.currentmana, 0.001f);
+        Assert.True(shot.activeSelf && stat.shoot.isPlaying);
+        Assert.Equal("Offense", shot.tag);
+        Assert.Equal(stat.transform.position, shot.transform.position);
+        Assert.Equal(5 * 3, shot.GetComponent<Rigidbody2D>().velocity.x);
+        Host.Run(1);
+        Assert.Equal(stat.transform.position.x + 5, shot.transform.position.x, 0.5f);
+
+        // With too little mana nothing happens.
+        shot.SetActive(false);
+        stat.currentmana = 17;
+        attack(stat);
+        Assert.Equal(17.016f, stat.currentmana, 0.001f);
+        Assert.False(stat.shoot.isPlaying);
+        Assert.DoesNotContain(stat.GetComponent<PlayerControl>().shots, s => s.activeSelf);
+        Scenes.noerrors();
+    }
+
+    [Fact]
+    public void fire_skill_9_attacks_with_the_fire_field_and_supercell_blasts_every_nth_attack()
+    {
+        PlayerStat stat = Scenes.stage(1, 0, 10);
+        Scenes.skill.firetree[8] = 1;
+        Host.Frame();
+        GameObject field = attack(stat);
+        Assert.Equal("Firefield", field.tag);
+        Assert.True(field.activeSelf);
+        Assert.Equal(104 - 45, stat.currentmana, 0.02f);
+
+        // Supercell 5: every 6th attack spends 150 more and blasts, when the mana is there.
+        stat = Scenes.stage(3, 0, 10);
+        Scenes.skill.thundertree[8] = 5;
+        Host.Frame();
+        stat.currentmana = 400;
+        for (int i = 0; i < 5; i++) attack(stat);
+        Assert.False(stat.speedblasted);
+        float mana = stat.currentmana;
+        attack(stat);
+        Assert.True(stat.speedblasted);
+        Assert.Equal(mana - 18 - 150, stat.currentmana, 0.01f);
+        Host.Run(6);
+        stat.currentmana = 120;
+        for (int i = 0; i < 6; i++) attack(stat);
+        Assert.Equal(12, stat.currentmana, 0.1f);
+        Assert.False(stat.speedblasted);
+        Scenes.noerrors();
+    }
+
+    [Fact]
+    public void dropped_items_raise_the_shield_blast_or_heal_and_hide()
+    {
+        PlayerStat stat = Scenes.stage(2, 0, 10);
+        Scenes.skill.icetree[5] = 2;
+        Host.Run(1);
+        Collider2D item(string tag)
+        {
+            Collider2D c = Scenes.collider(tag);
+            stat.SendMessage("OnTriggerEnter2D", c);
+            return c;
+        }
+        Assert.False(item("Shielditem").gameObject.activeSelf);
+        Assert.True(stat.shield.activeSelf && stat.powerpick.isPlaying);
+        Assert.False(item("Speeditem").gameObject.activeSelf);
+        Assert.True(stat.speedblasted);
+        float health = stat.currenthealth;
+        Assert.False(item("Potion").gameObject.activeSelf);
+        Assert.Equal(health + 20 * 1.16f, stat.currenthealth, 0.001f);
+        // Anything else the Player touches is left alone.
+        Assert.True(item("Offense").gameObject.activeSelf);
+        Scenes.noerrors();
     }
 
     [Fact]
