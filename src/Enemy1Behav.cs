@@ -67,6 +67,7 @@ public class Enemy1Behav : MonoBehaviour
     {
         maxmana = 100;
         currentmana = 0;
+        enemylevel = charstat.shopitemlevel[5];
         // Level 0 has no mana bar and no regen, so the special never fires there.
         if(charstat.selectedlevel != 0)
         {
@@ -80,7 +81,6 @@ public class Enemy1Behav : MonoBehaviour
             manaregen = 0;
         }
 
-        enemylevel = charstat.shopitemlevel[5];
         // Example: base 100 HP at enemylevel 2 gives floor(100 × 1.6) = 160, and exp doubles.
         maxhitpoint = (Mathf.Floor(defaultmaxhitpoint * (1 + (0.3f * enemylevel))));
         expval = defaultexpval * (1 + (0.5f * enemylevel));
@@ -126,8 +126,8 @@ public class Enemy1Behav : MonoBehaviour
         }
         
 
-        // Mana grows per physics step, so fill time follows the fixed timestep.
-        currentmana += manaregen;
+        // Mana grows per physics step while alive, so fill time follows the fixed timestep.
+        if (dead == false) currentmana += manaregen;
         if (attacking == false && dead == false)
         {
             playerXvelo = targetrb.velocity.x;
@@ -262,8 +262,9 @@ public class Enemy1Behav : MonoBehaviour
             {
                 if(charstat.firetree[3] > 0)
                 {
-                    if(burncount == 0 && dead == false)
+                    if(burned == false && dead == false)
                     {
+                        burned = true;
                         this.InvokeRepeating("burn", 1f, 1f);
                         burnfire.SetActive(true);
                     }

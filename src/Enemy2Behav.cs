@@ -96,8 +96,6 @@ public class Enemy2Behav : MonoBehaviour {
         floor = GameObject.Find("Floor");
         charstat = GameObject.FindGameObjectWithTag("SkillManager").GetComponent<PlayerSkill>();
 
-        // Read here as well because OnEnable computes manaregen from enemylevel before it re-reads
-        // the level.
         enemylevel = charstat.shopitemlevel[5];
 
         // Inspector values are kept so each OnEnable scales from them, not from the last scaled
@@ -114,11 +112,11 @@ public class Enemy2Behav : MonoBehaviour {
         currentmana = 0;
         manabar.SetActive(true);
         flashing = true;
+        enemylevel = charstat.shopitemlevel[5];
 
         // Added every physics step. At level 2 this is 0.18, so 100 mana takes about 556 steps.
         manaregen = 0.15f + (enemylevel * 0.015f);
 
-        enemylevel = charstat.shopitemlevel[5];
         // 30% more hit points per level, floored. For example, 10 at level 2 gives floor(16.0) =
         // 16. Experience rises 50% per level.
         maxhitpoint = Mathf.Floor(defaultmaxhitpoint * (1f + (0.30f * enemylevel)));
@@ -381,9 +379,10 @@ public class Enemy2Behav : MonoBehaviour {
                     currenthitpoint -= (playerattackpow * charstat.thundertree[3]) * 0.08f;
                 }
 
-                // Starts burn ticks only when no tick has yet been counted in the current cycle.
-                if (charstat.activetree == 1 && charstat.firetree[3] > 0 && burncount == 0 && !dead)
+                // Starts burn ticks only when no burn is running.
+                if (charstat.activetree == 1 && charstat.firetree[3] > 0 && !burned && !dead)
                 {
+                    burned = true;
                     InvokeRepeating("burn", 1, 1);
                     burnfire.SetActive(true);
                 }

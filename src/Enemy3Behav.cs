@@ -105,10 +105,10 @@ public class Enemy3Behav : MonoBehaviour {
         currentmana = 0;
         manabar.SetActive(true);
 
-        // 0.018 per level. Computed before enemylevel is re-read below.
+        enemylevel = charstat.shopitemlevel[5];
+        // 0.018 per level.
         manaregen = 0.15f + (enemylevel * 0.018f);
 
-        enemylevel = charstat.shopitemlevel[5];
         // Same scaling as Enemy2: 10 hit points at level 2 gives 16, and experience rises 50% per
         // level.
         maxhitpoint = Mathf.Floor(defaultmaxhitpoint * (1f + (0.30f * enemylevel)));
@@ -319,8 +319,9 @@ public class Enemy3Behav : MonoBehaviour {
                     currenthitpoint -= (playerattackpow * charstat.thundertree[3]) * 0.08f;
                 }
 
-                if (charstat.activetree == 1 && charstat.firetree[3] > 0 && burncount == 0 && !dead)
+                if (charstat.activetree == 1 && charstat.firetree[3] > 0 && !burned && !dead)
                 {
+                    burned = true;
                     InvokeRepeating("burn", 1, 1);
                     burnfire.SetActive(true);
                 }

@@ -491,7 +491,8 @@ public class Enemy4Behav : MonoBehaviour {
 				currenthitpoint -= playerattackpow * charstat.thundertree [3] * 0.08f * Mathf.Pow (1.2f, electrocutecount);
 				electrocutecount++;
 			}
-			if (charstat.activetree == 1 && charstat.firetree [3] > 0 && burncount == 0) {
+			if (charstat.activetree == 1 && charstat.firetree [3] > 0 && !burned) {
+				burned = true;
 				InvokeRepeating ("burn", 1f, 1f);
 				burnfire.SetActive (true);
 			}

@@ -221,11 +221,12 @@ public class Enemy5Behav : MonoBehaviour
                
             if(charstat.activetree == 1)
             {
-             // A burn starts only when no burn tick has been counted yet.
-             if(charstat.firetree[3]>0 && burncount==0)
+             // A burn starts only when no burn is running.
+             if(charstat.firetree[3]>0 && !burned)
              {
                 if(!dead)
                 {
+                 burned=true;
                  InvokeRepeating("burn",1,1);
                  burnfire.SetActive(true);
                 }

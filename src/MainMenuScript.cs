@@ -92,8 +92,6 @@ public class MainMenuScript : MonoBehaviour {
 
 
 
-		coinval.text = skill.ownedcoin.ToString ();
-
 		// Only the element-1 button runs the entry checks and the save, so rewards are granted and
 		// saved once per menu load, not once per button.
 		if (elementnum == 1) {
@@ -103,7 +101,7 @@ public class MainMenuScript : MonoBehaviour {
 			// Update restarts it on every key.
 			Invoke ("secretach1", 120f);
 		}
-
+		coinval.text = skill.ownedcoin.ToString ();
 	}
 	
 	// Update is called once per frame

@@ -10,6 +10,7 @@ public class MainUI : MonoBehaviour
     private PlayerStat stat;
     private bool hitboxvisible;
     private PlayerSkill skill;
+    private float pauseddegen, pausedregen;
     // Start is called before the first frame update
     void Start()
     {
@@ -57,6 +58,8 @@ public class MainUI : MonoBehaviour
         // why the regen rates are also zeroed.
         Time.timeScale = 0;
         //health degen and mana regen need to be set to 0 here because the game does not query the stats fast enough, therefore manual setting required
+        pauseddegen = stat.healthdegen;
+        pausedregen = stat.manaregen;
         stat.healthdegen =  0;
         stat.manaregen = 0;
         pauseboard.SetActive(true);
@@ -65,9 +68,9 @@ public class MainUI : MonoBehaviour
     public void resumegame()
     {
         Time.timeScale = 1;
-        // Restores the defaults, so any degen set by a burn before pausing is not brought back.
-        stat.healthdegen = stat.defaultdegen;
-        stat.manaregen = stat.defaultmanaregen;
+        // Restores the rates in force at the pause, such as a burn's degen or the boss battle's regen.
+        stat.healthdegen = pauseddegen;
+        stat.manaregen = pausedregen;
         pauseboard.SetActive(false);
     }
 

@@ -37,7 +37,6 @@ public class ObsPooling : MonoBehaviour {
 
 	//a function to spawn an obstacle
 	public void spawnobstacle () {
-		// When every obstacle is active, no new Invoke is scheduled, so spawning stops for good.
 		for (int i = 0; i < poolsize; i++) {
 			if (!obs [i].activeInHierarchy) {
 				obs [i].SetActive (true);
@@ -51,5 +50,7 @@ public class ObsPooling : MonoBehaviour {
 				return;
 			}
 		}
+		// Every obstacle is out: try again later.
+		Invoke ("spawnobstacle", Random.Range (1.5f, 2.5f));
 	}
 }

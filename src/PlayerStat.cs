@@ -50,7 +50,7 @@ public class PlayerStat : MonoBehaviour
     float defaultspeed;
     /// <summary>
     /// Snapshots taken after the tree bonuses are applied. defaultdegen is zeroed when the level
-    /// ends or the boss battle starts, so resuming from a pause does not drain health again.
+    /// ends or the boss battle starts, so an enemy's burn or defeat after that brings no drain back.
     /// </summary>
     public float defaultdegen, defaultmanaregen;
 

@@ -23,6 +23,7 @@ public class TutorialScript : MonoBehaviour {
 		}
 		step [0].SetActive (true);
 		levelskill = 0;
+		levelskilltext.text = "Level 0";
 	}
 
 	/// <summary>

@@ -477,6 +477,12 @@ public class EnemyTests
         Assert.True(penny.burnfire.activeSelf);
         Host.Run(1.05f);
         Assert.Equal(-0.012f, player.healthdegen, 0.0001f);
+        // A pause and resume meanwhile keeps the burn's rate.
+        MainUI pause = StageTests.ui();
+        Host.Frame();
+        pause.pausegame();
+        pause.resumegame();
+        Assert.Equal(-0.012f, player.healthdegen, 0.0001f);
         Host.Run(2);
         Assert.False(penny.burnfire.activeSelf);
         Assert.Equal(player.defaultdegen, player.healthdegen);

@@ -235,18 +235,23 @@ public class StageTests
         Scenes.noerrors();
     }
 
+    static ObsPooling obstaclepool(PlayerStat stat, int poolsize)
+    {
+        var pool = GameScenes.add<ObsPooling>("ObsPool");
+        pool.playerchar = stat.gameObject;
+        pool.poolsize = poolsize;
+        pool.spawnobs = Host.Prefab("Obstacle");
+        pool.spawnobs.AddComponent<ObstacleBehav>().attackpower = 10;
+        child(pool.spawnobs, "Spike", 0);
+        return GameScenes.on(pool);
+    }
+
     [Fact]
     public void obstacles_are_placed_ahead_hurt_and_return_to_the_pool()
     {
         PlayerStat stat = Scenes.stage(1, 0, 10);
         var player = stat.gameObject.AddComponent<Collider2D>();
-        var pool = GameScenes.add<ObsPooling>("ObsPool");
-        pool.playerchar = stat.gameObject;
-        pool.poolsize = 3;
-        pool.spawnobs = Host.Prefab("Obstacle");
-        pool.spawnobs.AddComponent<ObstacleBehav>().attackpower = 10;
-        child(pool.spawnobs, "Spike", 0);
-        GameScenes.on(pool);
+        var pool = obstaclepool(stat, 3);
         Host.Run(2.9f);
         Transform[] obstacles = { pool.transform.GetChild(0), pool.transform.GetChild(1) };
         Assert.False(obstacles[0].gameObject.activeSelf);
@@ -266,9 +271,19 @@ public class StageTests
         Assert.Equal(stat.transform.position.x - 10, obstacles[0].position.x, 0.5f);
         Assert.True(obstacles[0].GetChild(0).gameObject.activeSelf);
         Scenes.noerrors();
+
+        // With every obstacle out when the timer fires, the pool tries again later.
+        stat = Scenes.stage(1, 0, 10);
+        pool = obstaclepool(stat, 1);
+        Host.Run(3.1f);
+        Transform only = pool.transform.GetChild(0);
+        Assert.True(only.gameObject.activeSelf);
+        while (only.gameObject.activeSelf) Host.Frame();
+        Host.Run(2.5f);
+        Assert.True(only.gameObject.activeSelf);
     }
 
-    static MainUI ui()
+    internal static MainUI ui()
     {
         var menu = GameScenes.add<MainUI>("MainUI");
         menu.pauseboard = GameScenes.obj("PauseBoard");
