@@ -61,9 +61,9 @@ public class Enemy1Special : MonoBehaviour
     {
         if (obj.gameObject.tag == "Player")
         {
-            PlayerStat hm = obj.gameObject.GetComponent<PlayerStat>();
+            PlayerStat player = obj.gameObject.GetComponent<PlayerStat>();
             // Deals damage on every entry while active.
-            hm.getdamaged(newattackpow);
+            player.getdamaged(newattackpow);
         }
     }
 }

@@ -157,20 +157,20 @@ public class Enemy2Behav : MonoBehaviour {
     void FixedUpdate()
     {
         // Flashing while not yet attacking
-        Color slimecolor = this.gameObject.GetComponent<SpriteRenderer>().color;
+        Color flashingcolor = this.gameObject.GetComponent<SpriteRenderer>().color;
 
         // Random alpha each step while flashing. The first attack clears the flag and restores
         // full opacity.
         if (flashing)
         {
-            slimecolor.a = Random.Range(0.1f, 0.9f);
-            this.gameObject.GetComponent<SpriteRenderer>().color = slimecolor;
+            flashingcolor.a = Random.Range(0.1f, 0.9f);
+            this.gameObject.GetComponent<SpriteRenderer>().color = flashingcolor;
         }
 
         else
         {
-            slimecolor.a = 1;
-            this.gameObject.GetComponent<SpriteRenderer>().color = slimecolor;
+            flashingcolor.a = 1;
+            this.gameObject.GetComponent<SpriteRenderer>().color = flashingcolor;
         }
 
             // Always following together

@@ -27,13 +27,13 @@ public class Enemy2Damaging : MonoBehaviour {
             PlayerStat charstat = obj.gameObject.GetComponent<PlayerStat>();
             Enemy2Behav enemystat = this.transform.parent.GetComponent<Enemy2Behav>();
 
-            PlayerSkill newskill = GameObject.FindGameObjectWithTag("SkillManager").GetComponent<PlayerSkill>();
+            PlayerSkill skill = GameObject.FindGameObjectWithTag("SkillManager").GetComponent<PlayerSkill>();
 
             if (enemystat.frostbitten)
             {
                 // +20% damage per enemy level. Frostbite cuts 8% per icetree[3] level. For
                 // example, 10 at level 1 with icetree[3] = 2 gives 10 × 1.2 × 0.84 = 10.08.
-                newattackpower = attackpower * (1f + (enemystat.enemylevel * 0.2f)) * (1f - (newskill.icetree[3] * 0.08f));
+                newattackpower = attackpower * (1f + (enemystat.enemylevel * 0.2f)) * (1f - (skill.icetree[3] * 0.08f));
             }
 
             else

@@ -150,18 +150,18 @@ public class Enemy3Behav : MonoBehaviour {
 	// Effects of attacking, and playing is executed through these processes
 	void FixedUpdate () {
         // Flashing while not yet attacking
-        Color slimecolor = this.gameObject.GetComponent<SpriteRenderer>().color;
+        Color flashingcolor = this.gameObject.GetComponent<SpriteRenderer>().color;
 
         if (flashing)
         {
-            slimecolor.a = Random.Range(0.1f, 0.9f);
-            this.gameObject.GetComponent<SpriteRenderer>().color = slimecolor;
+            flashingcolor.a = Random.Range(0.1f, 0.9f);
+            this.gameObject.GetComponent<SpriteRenderer>().color = flashingcolor;
         }
 
         else
         {
-            slimecolor.a = 1;
-            this.gameObject.GetComponent<SpriteRenderer>().color = slimecolor;
+            flashingcolor.a = 1;
+            this.gameObject.GetComponent<SpriteRenderer>().color = flashingcolor;
         }
 
         // Always following together

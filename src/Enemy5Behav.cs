@@ -271,12 +271,12 @@ public class Enemy5Behav : MonoBehaviour
                 int chance = Random.Range(0,100);
                 if(chance<charstat.icetree[7]*5)
                 {
-                    Vector2 targetpos = gameObject.transform.position;
-                    targetpos.y = targetpos.y+1;
-                    GameObject health = Instantiate(bonuscoin,targetpos,Quaternion.identity);
-                    health.transform.position=targetpos;
-                    health.SetActive(true);
-                    health.GetComponent<Rigidbody2D>().velocity = new Vector2(Random.Range(9f,11f),Random.Range(12f,15f));
+                    Vector2 pos = gameObject.transform.position;
+                    pos.y = pos.y+1;
+                    GameObject coin = Instantiate(bonuscoin,pos,Quaternion.identity);
+                    coin.transform.position=pos;
+                    coin.SetActive(true);
+                    coin.GetComponent<Rigidbody2D>().velocity = new Vector2(Random.Range(9f,11f),Random.Range(12f,15f));
                 }
             }
         }
@@ -289,9 +289,9 @@ public class Enemy5Behav : MonoBehaviour
     void itemdrop()
     {
         int rand = Random.Range(0,drops.Length); //determine 1st item to be dropped randomly
-        Vector2 targetpos = gameObject.transform.position;
-        targetpos.y = targetpos.y+1;
-        drops[rand].transform.position=targetpos;
+        Vector2 itempos = gameObject.transform.position;
+        itempos.y = itempos.y+1;
+        drops[rand].transform.position=itempos;
         drops[rand].SetActive(true);
         drops[rand].GetComponent <Rigidbody2D>().velocity = new Vector2(Random.Range(9f,11f),Random.Range(10f,14f));
         int otheritemrand = Random.Range(0,10);
@@ -303,8 +303,8 @@ public class Enemy5Behav : MonoBehaviour
                 rand2 = Random.Range(0,drops.Length);
             }
             // Raised one more unit so the second item does not start inside the first.
-            targetpos.y = targetpos.y+1;
-            drops[rand2].transform.position=targetpos;
+            itempos.y = itempos.y+1;
+            drops[rand2].transform.position=itempos;
             drops[rand2].SetActive(true);
             drops[rand2].GetComponent <Rigidbody2D>().velocity = new Vector2(Random.Range(9f,11f),Random.Range(10f,14f));    
         }

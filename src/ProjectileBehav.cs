@@ -42,8 +42,8 @@ public class ProjectileBehav : MonoBehaviour
     {
         if(obj.gameObject.tag == "Player")
         {
-            PlayerStat hm = obj.gameObject.GetComponent<PlayerStat>();
-            hm.getdamaged(newattackpow);
+            PlayerStat player = obj.gameObject.GetComponent<PlayerStat>();
+            player.getdamaged(newattackpow);
             // Disabled on hit, so each shot damages once and can be reused.
             this.gameObject.SetActive(false);
         }
