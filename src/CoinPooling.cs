@@ -47,17 +47,17 @@ public class CoinPooling : MonoBehaviour {
 		//first get the skill script that holds the selected level
 		GameObject skillmanager = GameObject.FindGameObjectWithTag ("SkillManager");
 		PlayerSkill skill = skillmanager.GetComponent <PlayerSkill> ();
-		int spawnnumer = 0;
+		int spawnindex = 0;
 		// The level picks an index range in the pool. Random.Range with ints leaves out the upper
 		// bound. The pool must be larger than the highest index, for example at least 49 for level
 		// 5. Any other level spawns nothing.
 		switch (skill.selectedlevel) {
 		case 0 :
 			{
-				spawnnumer = Random.Range (0, 6);
+				spawnindex = Random.Range (0, 6);
 				// Tries just the one picked index. If that set is busy, it picks again 0.1 seconds
 				// later.
-				for (int i=spawnnumer; i<spawnnumer+1; i++) {
+				for (int i=spawnindex; i<spawnindex+1; i++) {
 					if (!coinset [i].activeInHierarchy) {
 						coinset [i].SetActive (true);
 						coinpos.x = playerchar.transform.position.x;
@@ -75,8 +75,8 @@ public class CoinPooling : MonoBehaviour {
 			break;
 		case 1 :
 			{
-				spawnnumer = Random.Range (6, 15);
-				for (int i=spawnnumer; i<spawnnumer+1; i++) {
+				spawnindex = Random.Range (6, 15);
+				for (int i=spawnindex; i<spawnindex+1; i++) {
 					if (!coinset [i].activeInHierarchy) {
 						coinset [i].SetActive (true);
 						coinpos.x = playerchar.transform.position.x;
@@ -93,8 +93,8 @@ public class CoinPooling : MonoBehaviour {
 			break;
 		case 2 :
 			{
-				spawnnumer = Random.Range (15, 27);
-				for (int i=spawnnumer; i<spawnnumer+1; i++) {
+				spawnindex = Random.Range (15, 27);
+				for (int i=spawnindex; i<spawnindex+1; i++) {
 					if (!coinset [i].activeInHierarchy) {
 						coinset [i].SetActive (true);
 						coinpos.x = playerchar.transform.position.x;
@@ -111,8 +111,8 @@ public class CoinPooling : MonoBehaviour {
 			break;
 		case 3 :
 			{
-				spawnnumer = Random.Range (25, 34);
-				for (int i=spawnnumer; i<spawnnumer+1; i++) {
+				spawnindex = Random.Range (25, 34);
+				for (int i=spawnindex; i<spawnindex+1; i++) {
 					if (!coinset [i].activeInHierarchy) {
 						coinset [i].SetActive (true);
 						coinpos.x = playerchar.transform.position.x;
@@ -129,8 +129,8 @@ public class CoinPooling : MonoBehaviour {
 			break;
 		case 4 :
 			{
-				spawnnumer = Random.Range (15, 30);
-				for (int i=spawnnumer; i<spawnnumer+1; i++) {
+				spawnindex = Random.Range (15, 30);
+				for (int i=spawnindex; i<spawnindex+1; i++) {
 					if (!coinset [i].activeInHierarchy) {
 						coinset [i].SetActive (true);
 						coinpos.x = playerchar.transform.position.x;
@@ -147,8 +147,8 @@ public class CoinPooling : MonoBehaviour {
 			break;
 		case 5 :
 			{
-				spawnnumer = Random.Range (36, 49);
-				for (int i=spawnnumer; i<spawnnumer+1; i++) {
+				spawnindex = Random.Range (36, 49);
+				for (int i=spawnindex; i<spawnindex+1; i++) {
 					if (!coinset [i].activeInHierarchy) {
 						coinset [i].SetActive (true);
 						coinpos.x = playerchar.transform.position.x;

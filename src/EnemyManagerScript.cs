@@ -8,7 +8,7 @@ public class EnemyManagerScript : MonoBehaviour
 { //controls the summoning and preventing multiple monster summon
  public GameObject[] enemy;
  public bool enemyactive;
- private PlayerControl targetstat; //to know if the player character has died or not
+ private PlayerControl playercontrol; //to know if the player character has died or not
  private PlayerStat stat; //to know if emergency blast has been used AFTER or before the enemy is summoned
  private int currentlevel;
  public int enemycount;
@@ -17,7 +17,7 @@ public class EnemyManagerScript : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-      targetstat = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>();
+      playercontrol = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerControl>();
       stat = GameObject.FindGameObjectWithTag("Player").GetComponent<PlayerStat>();
       foreach(Transform enemy in transform)
       {
@@ -55,7 +55,7 @@ public class EnemyManagerScript : MonoBehaviour
        }
        //ONLY summon an enemy if the following conditions are met:
        //no enemy is active(to avoid multiple instance of monsters), player is still alive, speed object is not active, and enemy count is less than1
-      if(!enemyactive && !targetstat.dead && !stat.speedblasted && enemycount<1 && !stat.bossbattle)
+      if(!enemyactive && !playercontrol.dead && !stat.speedblasted && enemycount<1 && !stat.bossbattle)
       {
        enemyactive=true;      
        switch(currentlevel) //based on level, a certain monster is summoned randomly
@@ -122,7 +122,7 @@ public class EnemyManagerScript : MonoBehaviour
         }   
         
       }
-      else if(!enemyactive && !targetstat.dead && enemycount<1 && stat.bossbattle)
+      else if(!enemyactive && !playercontrol.dead && enemycount<1 && stat.bossbattle)
       {
         summonboss();
       }

@@ -5,14 +5,14 @@ using UnityEngine;
 /// </summary>
 public class ObsCheckpoint : MonoBehaviour {
 	GameObject poolmanager;			//the parent gameobject of all coin set
-	CoinPooling obspooling;			//the script for spawning a coinset
+	CoinPooling coinpooling;		//the script for spawning a coinset
 	GameObject targetplayer;
 	bool summoned;					//whether the set has been summoned or not
 	
 	// Use this for initialization
 	void Start () {
 		poolmanager = GameObject.Find ("ObstaclePool");
-		obspooling = poolmanager.GetComponent <CoinPooling> ();
+		coinpooling = poolmanager.GetComponent <CoinPooling> ();
 		summoned = false;
 		targetplayer = GameObject.FindGameObjectWithTag ("Player");
 	}
@@ -28,7 +28,7 @@ public class ObsCheckpoint : MonoBehaviour {
 		Vector3 playerpos = targetplayer.transform.position;
 		// Also blocks spawning during a boss battle.
 		if (playerpos.x > gameObject.transform.position.x && !summoned && !targetplayer.GetComponent<PlayerStat>().bossbattle) {
-			obspooling.spawncoinset ();
+			coinpooling.spawncoinset ();
 			summoned = true;
 		}
 	}
