@@ -170,16 +170,16 @@ public class PlayerStat : MonoBehaviour
     private void criticalhealth(bool reallycritical)
     {
         // The aura's particle cap signals critical health: 30 when low, 300 otherwise.
-        var emission = rodaura.main;
+        var main = rodaura.main;
 
         if (reallycritical)
         {
             
-            emission.maxParticles = 30;
+            main.maxParticles = 30;
             
         } else
         {
-            emission.maxParticles = 300;
+            main.maxParticles = 300;
         }
     }
 
@@ -207,8 +207,8 @@ public class PlayerStat : MonoBehaviour
         speedblasted = false;
         levelended = false;
 
-        var emission2 = rodaura.main;
-        emission2.maxParticles = 300;
+        var main = rodaura.main;
+        main.maxParticles = 300;
         achdamage = 0;
     }
 
@@ -232,7 +232,7 @@ public class PlayerStat : MonoBehaviour
         coinmult += playerskill.selectedlevel * 0.2f;
         expmult += playerskill.selectedlevel * 0.15f;
 
-        var emission = rodaura.main;
+        var main = rodaura.main;
 
         switch (playerskill.activetree)
         {
@@ -273,7 +273,7 @@ public class PlayerStat : MonoBehaviour
                     defensepower += 0.15f;
                 }
 
-                emission.startColor = new Color(1.0f, 0.0f, 0.0f, 1.0f);
+                main.startColor = new Color(1.0f, 0.0f, 0.0f, 1.0f);
                 break;
 
             case 2:
@@ -305,7 +305,7 @@ public class PlayerStat : MonoBehaviour
                     defensepower += 0.15f;
                 }
 
-                emission.startColor = new Color(0.33f, 0.6f, 1f, 1f);
+                main.startColor = new Color(0.33f, 0.6f, 1f, 1f);
                 break;
 
             case 3:
@@ -336,7 +336,7 @@ public class PlayerStat : MonoBehaviour
                 coinmult += playerskill.shopitemlevel[4] * 0.2f + achievement.bonuscoinmult;
                 expmult += achievement.bonusexpmult;
 
-                emission.startColor = new Color(1.0f, 1f, 0.0f, 1.0f);
+                main.startColor = new Color(1.0f, 1f, 0.0f, 1.0f);
                 break;
             default:
                 break;
@@ -589,10 +589,10 @@ public class PlayerStat : MonoBehaviour
     {
         if (!invulnerable)
         {
-            var playeristbounce = gameObject.GetComponent<Rigidbody2D>().velocity;
+            var knockback = gameObject.GetComponent<Rigidbody2D>().velocity;
             takedamage.Play();
-            playeristbounce.x = playeristbounce.x / 1.6f;
-            gameObject.GetComponent<Rigidbody2D>().velocity = playeristbounce;
+            knockback.x = knockback.x / 1.6f;
+            gameObject.GetComponent<Rigidbody2D>().velocity = knockback;
 
             invulnerable = true;
             damageflash.SetActive(true);
