@@ -130,7 +130,7 @@ public class AchievementIcon : MonoBehaviour
         playerskill.selectedpic = pictureid;
         newlycleared = false;
         newicon.SetActive(false);
-        achievename.text = achname.ToString();
+        achievename.text = achname;
         achievereq.text = achreq;
         achieverew.text = achrew;
         // Group 9 shows its second requirement and reward text only after it is cleared.

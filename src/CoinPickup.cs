@@ -19,7 +19,7 @@ public class CoinPickup : MonoBehaviour {
 
 	void OnDisable () {
 		//reset the coin pos
-		gameObject.transform.localPosition = (Vector3)defaultpos;
+		gameObject.transform.localPosition = defaultpos;
 	}
 
 	void OnEnable () {
@@ -28,7 +28,7 @@ public class CoinPickup : MonoBehaviour {
 		//reset the coin value
 		coinvalue = 500;
 		//assign default pos to defaultpos;
-		defaultpos = (Vector2)gameObject.transform.localPosition;
+		defaultpos = gameObject.transform.localPosition;
 	}
 	
 	// Update is called once per frame

@@ -24,7 +24,7 @@ public class Coins : MonoBehaviour {
 		//when activated, reitinate default values
 		attracted = false;
 		// Saves the layout position so OnDisable can restore it after a pull.
-		defaultpos = (Vector2)gameObject.transform.localPosition;
+		defaultpos = gameObject.transform.localPosition;
 	}
 	
 	// Update is called once per frame
@@ -51,6 +51,6 @@ public class Coins : MonoBehaviour {
 
 	void OnDisable () {
 		//when disabled, reset the default pos
-		gameObject.transform.localPosition = (Vector3)defaultpos;
+		gameObject.transform.localPosition = defaultpos;
 	}
 }

@@ -68,7 +68,7 @@ public class SkillGaugeScript : MonoBehaviour {
 					// must match the tree name plus its ID.
 					Vector2 pos = GameObject.Find ("Fire3").GetComponent <RectTransform> ().position;
 					disablefire1.SetActive (true);
-					disablefire1.GetComponent <RectTransform> ().position = (Vector3)pos;
+					disablefire1.GetComponent <RectTransform> ().position = pos;
 				}
 				break;
 			case 3:
@@ -76,7 +76,7 @@ public class SkillGaugeScript : MonoBehaviour {
 				if (skillvalue > 0) {
 					Vector2 pos = GameObject.Find ("Fire2").GetComponent <RectTransform> ().position;
 					disablefire1.SetActive (true);
-					disablefire1.GetComponent <RectTransform> ().position = (Vector3)pos;
+					disablefire1.GetComponent <RectTransform> ().position = pos;
 				}
 				break;
 			case 4:
@@ -88,7 +88,7 @@ public class SkillGaugeScript : MonoBehaviour {
 				if (skillvalue > 0) {
 					Vector2 pos = GameObject.Find ("Fire6").GetComponent <RectTransform> ().position;
 					disablefire2.SetActive (true);
-					disablefire2.GetComponent <RectTransform> ().position = (Vector3)pos;
+					disablefire2.GetComponent <RectTransform> ().position = pos;
 				}
 				break;
 			case 6:
@@ -96,7 +96,7 @@ public class SkillGaugeScript : MonoBehaviour {
 				if (skillvalue > 0) {
 					Vector2 pos = GameObject.Find ("Fire5").GetComponent <RectTransform> ().position;
 					disablefire2.SetActive (true);
-					disablefire2.GetComponent <RectTransform> ().position = (Vector3)pos;
+					disablefire2.GetComponent <RectTransform> ().position = pos;
 				}
 				break;
 			case 7:
@@ -104,7 +104,7 @@ public class SkillGaugeScript : MonoBehaviour {
 				if (skillvalue > 0) {
 					Vector2 pos = GameObject.Find ("Fire8").GetComponent <RectTransform> ().position;
 					disablefire3.SetActive (true);
-					disablefire3.GetComponent <RectTransform> ().position = (Vector3)pos;
+					disablefire3.GetComponent <RectTransform> ().position = pos;
 				}
 				break;
 			case 8:
@@ -112,7 +112,7 @@ public class SkillGaugeScript : MonoBehaviour {
 				if (skillvalue > 0) {
 					Vector2 pos = GameObject.Find ("Fire7").GetComponent <RectTransform> ().position;
 					disablefire3.SetActive (true);
-					disablefire3.GetComponent <RectTransform> ().position = (Vector3)pos;
+					disablefire3.GetComponent <RectTransform> ().position = pos;
 				}
 				break;
 			case 9:
@@ -131,7 +131,7 @@ public class SkillGaugeScript : MonoBehaviour {
 				if (skillvalue > 0) {
 					Vector2 pos = GameObject.Find ("Ice3").GetComponent <RectTransform> ().position;
 					disableice1.SetActive (true);
-					disableice1.GetComponent <RectTransform> ().position = (Vector3)pos;
+					disableice1.GetComponent <RectTransform> ().position = pos;
 				}
 				break;
 			case 3:
@@ -139,7 +139,7 @@ public class SkillGaugeScript : MonoBehaviour {
 				if (skillvalue > 0) {
 					Vector2 pos = GameObject.Find ("Ice2").GetComponent <RectTransform> ().position;
 					disableice1.SetActive (true);
-					disableice1.GetComponent <RectTransform> ().position = (Vector3)pos;
+					disableice1.GetComponent <RectTransform> ().position = pos;
 				}
 				break;
 			case 4:
@@ -150,7 +150,7 @@ public class SkillGaugeScript : MonoBehaviour {
 				if (skillvalue > 0) {
 					Vector2 pos = GameObject.Find ("Ice6").GetComponent <RectTransform> ().position;
 					disableice2.SetActive (true);
-					disableice2.GetComponent <RectTransform> ().position = (Vector3)pos;
+					disableice2.GetComponent <RectTransform> ().position = pos;
 				}
 				break;
 			case 6:
@@ -158,7 +158,7 @@ public class SkillGaugeScript : MonoBehaviour {
 				if (skillvalue > 0) {
 					Vector2 pos = GameObject.Find ("Ice5").GetComponent <RectTransform> ().position;
 					disableice2.SetActive (true);
-					disableice2.GetComponent <RectTransform> ().position = (Vector3)pos;
+					disableice2.GetComponent <RectTransform> ().position = pos;
 				}
 				break;
 			case 7:
@@ -166,7 +166,7 @@ public class SkillGaugeScript : MonoBehaviour {
 				if (skillvalue > 0) {
 					Vector2 pos = GameObject.Find ("Ice8").GetComponent <RectTransform> ().position;
 					disableice3.SetActive (true);
-					disableice3.GetComponent <RectTransform> ().position = (Vector3)pos;
+					disableice3.GetComponent <RectTransform> ().position = pos;
 				}
 				break;
 			case 8:
@@ -174,7 +174,7 @@ public class SkillGaugeScript : MonoBehaviour {
 				if (skillvalue > 0) {
 					Vector2 pos = GameObject.Find ("Ice7").GetComponent <RectTransform> ().position;
 					disableice3.SetActive (true);
-					disableice3.GetComponent <RectTransform> ().position = (Vector3)pos;
+					disableice3.GetComponent <RectTransform> ().position = pos;
 				}
 				break;
 			case 9:
@@ -193,7 +193,7 @@ public class SkillGaugeScript : MonoBehaviour {
 				if (skillvalue > 0) {
 					Vector2 pos = GameObject.Find ("Thunder3").GetComponent <RectTransform> ().position;
 					disablethunder1.SetActive (true);
-					disablethunder1.GetComponent <RectTransform> ().position = (Vector3)pos;
+					disablethunder1.GetComponent <RectTransform> ().position = pos;
 				}
 				break;
 			case 3:
@@ -201,7 +201,7 @@ public class SkillGaugeScript : MonoBehaviour {
 				if (skillvalue > 0) {
 					Vector2 pos = GameObject.Find ("Thunder2").GetComponent <RectTransform> ().position;
 					disablethunder1.SetActive (true);
-					disablethunder1.GetComponent <RectTransform> ().position = (Vector3)pos;
+					disablethunder1.GetComponent <RectTransform> ().position = pos;
 				}
 				break;
 			case 4:
@@ -212,7 +212,7 @@ public class SkillGaugeScript : MonoBehaviour {
 				if (skillvalue > 0) {
 					Vector2 pos = GameObject.Find ("Thunder6").GetComponent <RectTransform> ().position;
 					disablethunder2.SetActive (true);
-					disablethunder2.GetComponent <RectTransform> ().position = (Vector3)pos;
+					disablethunder2.GetComponent <RectTransform> ().position = pos;
 				}
 				break;
 			case 6:
@@ -220,7 +220,7 @@ public class SkillGaugeScript : MonoBehaviour {
 				if (skillvalue > 0) {
 					Vector2 pos = GameObject.Find ("Thunder5").GetComponent <RectTransform> ().position;
 					disablethunder2.SetActive (true);
-					disablethunder2.GetComponent <RectTransform> ().position = (Vector3)pos;
+					disablethunder2.GetComponent <RectTransform> ().position = pos;
 				}
 				break;
 			case 7:
@@ -228,7 +228,7 @@ public class SkillGaugeScript : MonoBehaviour {
 				if (skillvalue > 0) {
 					Vector2 pos = GameObject.Find ("Thunder8").GetComponent <RectTransform> ().position;
 					disablethunder3.SetActive (true);
-					disablethunder3.GetComponent <RectTransform> ().position = (Vector3)pos;
+					disablethunder3.GetComponent <RectTransform> ().position = pos;
 				}
 				break;
 			case 8:
@@ -236,7 +236,7 @@ public class SkillGaugeScript : MonoBehaviour {
 				if (skillvalue > 0) {
 					Vector2 pos = GameObject.Find ("Thunder7").GetComponent <RectTransform> ().position;
 					disablethunder3.SetActive (true);
-					disablethunder3.GetComponent <RectTransform> ().position = (Vector3)pos;
+					disablethunder3.GetComponent <RectTransform> ().position = pos;
 				}
 				break;
 			case 9:
