@@ -177,8 +177,7 @@ public class Enemy4Behav : MonoBehaviour {
 	/// </summary>
 	void ShootAtPlayer(){		
 		if (currenthitpoint > 0) {
-			Vector2 shootpos = new Vector2 ();
-			shootpos = gameObject.transform.position;
+			Vector2 shootpos = gameObject.transform.position;
 			for (int i = 0; i < turret.Length; i++) {
 				turret [i].GetComponent<CherylTurret> ().firing = false;
 				turret [i].GetComponent<CherylTurret> ().aiming = false;
@@ -401,8 +400,7 @@ public class Enemy4Behav : MonoBehaviour {
 		CancelInvoke ("switchonfire2");
 		CancelInvoke ("switchofffire1");
 		CancelInvoke ("switchofffire2");
-		Vector2 shootpos = new Vector2 ();
-		shootpos = shootingpoint.transform.position;
+		Vector2 shootpos = shootingpoint.transform.position;
 		for (int i = 0; i < turret.Length; i++) {
 			turret [i].GetComponent<CherylTurret> ().firing = false;
 			turret [i].GetComponent<CherylTurret> ().aiming = false;
@@ -523,10 +521,9 @@ public class Enemy4Behav : MonoBehaviour {
 			if (charstat.icetree [7] > 0) {
 				int random = Random.Range (0, 100);
 				if (random < charstat.icetree [7] * 5f) {
-					Vector2 posbonus = new Vector2 ();
-					posbonus = gameObject.transform.position;
+					Vector2 posbonus = gameObject.transform.position;
 					posbonus.y += 1;
-					GameObject coin = Instantiate (bonuscoin, posbonus, Quaternion.identity) as GameObject;
+					GameObject coin = Instantiate (bonuscoin, posbonus, Quaternion.identity);
 					coin.transform.position = posbonus;
 					coin.SetActive (true);
 					coin.GetComponent<Rigidbody2D> ().velocity = new Vector2 (Random.Range (-9f, 10f), Random.Range (-12f, 14f));
