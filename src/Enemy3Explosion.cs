@@ -36,7 +36,7 @@ public class Enemy3Explosion : MonoBehaviour
         gameObject.transform.position = targetpos;
     }
     /// <summary>
-    /// Hides the explosion and shows the target mark again while the boss is alive.
+    /// Hides the explosion and shows the target mark again while DianeAdler is alive.
     /// </summary>
     public void vanish()
     {

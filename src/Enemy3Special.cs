@@ -44,7 +44,7 @@ public class Enemy3Special : MonoBehaviour
 
         if (parentenemy == null || parentenemy.GetComponent<Enemy3Behav>().dead)
         {
-            // Drops pending exploding and explode calls so a dead or missing boss sets off
+            // Drops pending exploding and explode calls so a dead or missing DianeAdler sets off
             // nothing.
             CancelInvoke();
             gameObject.SetActive(false);
